@@ -1,0 +1,485 @@
+using System;
+using System.Threading;
+using System.Runtime.CompilerServices;
+using System.Collections.Generic;
+using Microsoft.VisualC;
+using System.Diagnostics;
+using System.Reflection;
+using System.Runtime;
+using System.Runtime.InteropServices;
+using System.Runtime.ConstrainedExecution;
+using System.Security;
+using std;
+
+internal unsafe partial class Module1 {
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool IsDllMainReasonUnset() {
+		return (byte)((__native_dllmain_reason == uint.MaxValue ? false : true) ? 1 : 0) != 0;
+	}
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool IsDllMainProcessAttach() {
+		return (byte)(__native_dllmain_reason == 1 ? 1 : 0) != 0;
+	}
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool IsDllMainProcessDetach() {
+		return (byte)(__native_dllmain_reason == 0 ? 1 : 0) != 0;
+	}
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool IsVcclrReasonUnset() {
+		return (byte)((__native_vcclrit_reason == uint.MaxValue ? false : true) ? 1 : 0) != 0;
+	}
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool IsOtherDllMainReason() {
+		return (byte)((__native_dllmain_reason == uint.MaxValue || __native_vcclrit_reason != uint.MaxValue || (__native_dllmain_reason != 1 && __native_dllmain_reason != 0)) ? 1 : 0) != 0;
+	}
+	internal static int NoOpCallback(void* cookie) {
+		GC.KeepAlive(int.MaxValue);
+		return 0;
+	}
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool ShouldRunStartup() {
+		return (byte)((kg() && !fc || kh() && !fe && __native_startup_state == 0) ? 1 : 0) != 0;
+	}
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool IsFinalized() {
+		return fd;
+	}
+	internal static void ResetExitRegistered() {
+		exitRegistered = 0;
+	}
+	internal static void ResetExitGuard() {
+		exitGuard = 0;
+	}
+	internal static void ResetUnloadPending() {
+		unloadPending = false;
+	}
+	internal static void ResetExitState() {
+		exitState = 0;
+	}
+	internal static void ResetLoadState() {
+		loadState = 0;
+	}
+	internal static void ResetShutdownState() {
+		shutdownState = 0;
+	}
+	internal static void ResetStartupState() {
+		startupState = 0;
+	}
+	internal static void ReportAppDomainInitFailure(b.LanguageSupport* e) {
+		SetHandleTarget((f*)e, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+		kk();
+	}
+	[DebuggerStepThrough]
+	internal static void RegisterUnloadEvents(b.LanguageSupport* e) {
+		SetHandleTarget((f*)e, "The C++ module failed to load during registration for the unload events.\n");
+		RegisterUnloadHandler(new EventHandler(OnAppDomainUnload));
+	}
+	internal static void OnAppExit() {
+		_app_exit_callback();
+	}
+	internal static int RunExitCallbacks(void* cookie) {
+		_exit_callback();
+		fc = false;
+		if (fn) {
+			_cexit();
+			__native_startup_state = 0;
+			fn = false;
+		}
+		fe = false;
+		return 0;
+	}
+	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+	[PrePrepareMethod]
+	internal static void OnAppDomainUnload(object source, EventArgs arguments) {
+		if (exitRegistered != 0 && Interlocked.Exchange(ref exitGuard, 1) == 0) {
+			bool num = Interlocked.Decrement(ref ff) == 0;
+			_app_exit_callback();
+			if (num) {
+				lb();
+			}
+		}
+	}
+	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+	[DebuggerStepThrough]
+	internal static void CleanupAfterFailure(b.LanguageSupport* e, Exception innerException) {
+		try {
+			bool flag = Interlocked.Decrement(ref ff) == 0;
+			OnAppExit();
+			if (flag) {
+				lb();
+			}
+		} catch (Exception ex) {
+			ReportNestedLoadFailure(innerException, ex);
+		} catch {
+			ReportNestedLoadFailure(innerException, (Exception)null);
+		}
+	}
+	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+	[DebuggerStepThrough]
+	internal static void LoadNativeModule(b.LanguageSupport* e) {
+		bool flag = false;
+		RuntimeHelpers.PrepareConstrainedRegions();
+		try {
+			SetHandleTarget((f*)e, "The C++ module failed to load.\n");
+			RuntimeHelpers.PrepareConstrainedRegions();
+			try {
+			} finally {
+				Interlocked.Increment(ref ff);
+				flag = true;
+			}
+			ky(e);
+		} catch (Exception ex) {
+			if (flag) {
+				CleanupAfterFailure(e, ex);
+			}
+			ReportLoadFailure(GetHandleTarget((f*)e), ex);
+		} catch {
+			if (flag) {
+				CleanupAfterFailure(e, (Exception)null);
+			}
+			ReportLoadFailure(GetHandleTarget((f*)e), (Exception)null);
+		}
+	}
+	internal static b.LanguageSupport* CreateNativeHandle(b.LanguageSupport* e) {
+		AllocGcHandle((f*)e);
+		return e;
+	}
+	internal static void FreeNativeHandle(b.LanguageSupport* e) {
+		FreeGcHandle((f*)e);
+	}
+	[DebuggerStepThrough]
+	internal static f* AllocGcHandle(f* e) {
+		IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
+		*(int*)e = (int)intPtr.ToPointer();
+		return e;
+	}
+	[DebuggerStepThrough]
+	internal static void FreeGcHandle(f* e) {
+		IntPtr intPtr = new IntPtr(*(int*)e);
+		((GCHandle)intPtr).Free();
+		*(int*)e = 0;
+	}
+	[DebuggerStepThrough]
+	internal static f* SetHandleTarget(f* e, string output) {
+		IntPtr intPtr = new IntPtr(*(int*)e);
+		GCHandle handle = (GCHandle)intPtr;
+		handle.Target = output;
+		return e;
+	}
+	internal static string GetHandleTarget(f* e) {
+		IntPtr intPtr = new IntPtr(*(int*)e);
+		return (string)((GCHandle)intPtr).Target;
+	}
+	internal static void RegisterAtExit() {
+		_atexit_m_appdomain(&lr);
+	}
+	[DebuggerStepThrough]
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool EnsureInitialized() {
+		if (!ln()) {
+			lm();
+		}
+		return ln();
+	}
+	[DebuggerStepThrough]
+	internal static int _initatexit_m() {
+		bool flag = true;
+		int result = 0;
+		if (EnsureInitialized() == flag) {
+			IntPtr intPtr = Marshal.AllocHGlobal(128);
+			fu = (delegate*<void>*)(nint)_encode_pointer(intPtr.ToPointer());
+			fv = fu;
+			ft = 32u;
+			result = 1;
+		}
+		return result;
+	}
+	[DebuggerStepThrough]
+	internal static int _initatexit_app_domain() {
+		bool flag = true;
+		if (EnsureInitialized() == flag) {
+			IntPtr intPtr = Marshal.AllocHGlobal(128);
+			__onexitbegin_app_domain = (delegate*<void>*)(nint)_encode_pointer(intPtr.ToPointer());
+			__onexitend_app_domain = __onexitbegin_app_domain;
+			__exit_list_size_app_domain = 32u;
+		}
+		return 1;
+	}
+	[DebuggerStepThrough]
+	internal static void StoreHandleValue(b.k* e, object value) {
+		int* ptr = (int*)e;
+		*ptr = 0;
+		lz(e, value);
+	}
+	[DebuggerStepThrough]
+	internal static ValueType LoadHandleValue(b.k* e) {
+		uint num = (uint)(*(int*)e);
+		if (num != 0) {
+			IntPtr intPtr = new IntPtr(num);
+			return (ValueType)GCHandle.FromIntPtr(intPtr);
+		}
+		return null;
+	}
+	[DebuggerStepThrough]
+	internal static ModuleHandle GetThisModuleHandle() {
+		return typeof(b.ThisModule).Module.ModuleHandle;
+	}
+	[DebuggerStepThrough]
+	internal static delegate*<void*> ResolveMethodPointer(delegate*<void*> methodToken) {
+		ModuleHandle moduleHandle = GetThisModuleHandle();
+		RuntimeMethodHandle runtimeMethodHandle = moduleHandle.ResolveMethodHandle((int)methodToken);
+		IntPtr functionPointer = runtimeMethodHandle.GetFunctionPointer();
+		return (delegate*<void*>)functionPointer.ToPointer();
+	}
+	internal static sbyte* GetLogicErrorMessage(logic_error* e) {
+		return (sbyte*)GetStringChars(&(*(ag*)((nint)e + 12 / 1)));
+	}
+	internal static sbyte* GetRuntimeErrorMessage(runtime_error* e) {
+		return (sbyte*)GetStringChars(&(*(ag*)((nint)e + 12 / 1)));
+	}
+	internal static void DispatchDebugEvent(Game.Types.Event* evt) {
+		string text = new string((sbyte*)GetStringChars(&(*(ag*)((nint)evt + 2 * 4 / 1))));
+		List<GameCLR.Engine.DebugCallback>.Enumerator enumerator = GameCLR.Engine.ENGINE._debugCallbacks.GetEnumerator();
+		if (enumerator.MoveNext()) {
+			do {
+				enumerator.Current(text);
+			} while (enumerator.MoveNext());
+		}
+	}
+	[SpecialName]
+	internal static D3DXFLOAT16* CopyHalfFloat(D3DXFLOAT16* _Left, D3DXFLOAT16* _Right) {
+		*(ushort*)(nint)_Left = *(ushort*)(nint)_Right;
+		return _Left;
+	}
+	internal static void* DestroyGame(Game.GameBase* game, uint flags) {
+		DestructGame(game);
+		if ((flags & 1) != 0) {
+			delete(game);
+		}
+		return game;
+	}
+	internal static uint GetEventType(Game.Types.Event* Event) {
+		return (uint)(*(int*)((nint)Event + 4 * 1));
+	}
+	internal static void LogEventType(Game.Types.Event* Event) {
+		uint num = (uint)(*(int*)((nint)Event + 4 * 1));
+		switch (num) {
+			case 0u:
+			System.Diagnostics.Debug.WriteLine("Game Started");
+			break;
+			case 1u:
+			System.Diagnostics.Debug.WriteLine("Game Ended");
+			break;
+			case 5u:
+			System.Diagnostics.Debug.WriteLine("Test Event Triggered");
+			break;
+			default:
+			System.Diagnostics.Debug.WriteLine("Unknown Event Triggered");
+			break;
+		}
+	}
+	[FixedAddressValueType]
+	internal static int exitGuard;
+
+	[FixedAddressValueType]
+	internal static b.Progress.State startupState;
+
+	[FixedAddressValueType]
+	internal static bool unloadPending;
+
+	[FixedAddressValueType]
+	internal static b.Progress.State loadState;
+
+	[FixedAddressValueType]
+	internal static int exitRegistered;
+
+	[FixedAddressValueType]
+	internal static b.Progress.State exitState;
+
+	[FixedAddressValueType]
+	internal static b.Progress.State shutdownState;
+
+	[FixedAddressValueType]
+	internal static uint __exit_list_size_app_domain;
+
+	[FixedAddressValueType]
+	internal static b.k valueSlot;
+
+	[FixedAddressValueType]
+	internal static unsafe delegate*<void>* __onexitbegin_app_domain;
+
+	[FixedAddressValueType]
+	internal static unsafe delegate*<void>* __onexitend_app_domain;
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	public unsafe static extern void* _getFiberPtrId();
+
+	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern void _amsg_exit(int _Code);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern void __security_init_cookie();
+
+	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.StdCall, PreserveSig = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern void Sleep(uint _dwMilliseconds);
+
+	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern void ReportLoadFailure(string message, Exception innerException);
+
+	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern void ReportLoadFailure(string message);
+
+	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern void InvokeNativeHelper();
+
+	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern void ReportNestedLoadFailure(Exception innerException, Exception nestedException);
+
+	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern void RegisterUnloadHandler(EventHandler _func);
+
+	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern void _cexit();
+
+	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern void terminate();
+
+	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public unsafe static extern void* _encode_pointer(void* _Ptr);
+
+	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public unsafe static extern void* _decode_pointer(void* _Ptr);
+
+	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public unsafe static extern void* _encoded_null();
+
+	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public unsafe static extern int __FrameUnwindFilter(_EXCEPTION_POINTERS* pExPtrs);
+
+	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.ThisCall, PreserveSig = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public unsafe static extern ag* CopyStringValue(ag* self, ag* _Right);
+
+	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.ThisCall, PreserveSig = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public unsafe static extern void DestroyStringValue(ag* self);
+
+	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.ThisCall, PreserveSig = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public unsafe static extern sbyte* GetStringChars(ag* self);
+
+	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.ThisCall, PreserveSig = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public unsafe static extern NativeString* NativeStringAssign(NativeString* self, NativeString* _Right);
+
+	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.ThisCall, PreserveSig = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public unsafe static extern NativeWString* NativeWStringAssign(NativeWString* self, NativeWString* _Right);
+
+	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.ThisCall, PreserveSig = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public unsafe static extern sbyte* GetExceptionWhat(exception* self);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern void* AllocateNative(uint size);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	public unsafe static extern void FireEvent(Game.Modules.EventLib.EventLib* self, Game.Types.Event* evt);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	public unsafe static extern void RunCommand(Game.Modules.CommandLib.CommandLib* self, sbyte* commandLine);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	public unsafe static extern void UpdateGame(Game.GameBase* self, long queryTime);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	public unsafe static extern void DestructGame(Game.GameBase* self);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	public unsafe static extern void InitGame(Game.GameBase* self, HINSTANCE__* instance);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	public unsafe static extern Game.GameBase* ConstructGame(Game.GameBase* self);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	public unsafe static extern void FreeNative(void* ptr);
+
+	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public unsafe static extern void* @new(uint _Size);
+
+	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.ThisCall, PreserveSig = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public unsafe static extern exception* CopyException(exception* self, exception* source);
+
+	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.ThisCall, PreserveSig = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public unsafe static extern void DestructException(exception* self);
+
+	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public unsafe static extern void DeleteNative(void* _Ptr);
+
+	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public unsafe static extern void delete(void* _Ptr);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	public unsafe static extern Game.Modules.EventLib.EventLib* ConstructEventLib(Game.Modules.EventLib.EventLib* self);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	public unsafe static extern void ReleaseNative(void* ptr);
+
+	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[SuppressUnmanagedCodeSecurity]
+	public unsafe static extern void* AllocateNativeBlock(uint size);
+}

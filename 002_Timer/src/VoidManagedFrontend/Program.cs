@@ -1,0 +1,36 @@
+using System;
+using System.Windows.Forms;
+using System.Threading;
+
+namespace VoidManagedFrontend
+{
+    static class Program
+    {
+        /// <summary>
+        /// The main entry point for the application.
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+
+            Timer.pTimer LastTimer = new Timer.pTimer();
+            LastTimer.Start();
+
+            using (VoidForm GameForm = new VoidForm())
+            {
+                GameForm.Show();
+                while (GameForm.Visible)
+                {
+                    uint DeltaUpdateTime = (uint)(LastTimer.Elapsed() * 1000.0);
+                    LastTimer.Start();
+
+                    GameForm.Update(DeltaUpdateTime);
+
+                    Application.DoEvents();
+                }
+            }
+        }
+    }
+}
