@@ -10,6 +10,7 @@ using System.Runtime.InteropServices;
 using System.Runtime.ConstrainedExecution;
 using System.Security;
 using std;
+using ag = NativeString;
 
 internal unsafe partial class Module1 {
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -186,8 +187,8 @@ internal unsafe partial class Module1 {
 		bool flag = true;
 		int result = 0;
 		if (EnsureInitialized() == flag) {
-			IntPtr intPtr = Marshal.AllocHGlobal(128);
-			fu = (delegate*<void>*)(nint)_encode_pointer(intPtr.ToPointer());
+			IntPtr intPtr = Marshal.AllocHGlobal(32 * sizeof(void*));
+			fu = (void**)(nint)_encode_pointer(intPtr.ToPointer());
 			fv = fu;
 			ft = 32u;
 			result = 1;
@@ -198,8 +199,8 @@ internal unsafe partial class Module1 {
 	internal static int _initatexit_app_domain() {
 		bool flag = true;
 		if (EnsureInitialized() == flag) {
-			IntPtr intPtr = Marshal.AllocHGlobal(128);
-			__onexitbegin_app_domain = (delegate*<void>*)(nint)_encode_pointer(intPtr.ToPointer());
+			IntPtr intPtr = Marshal.AllocHGlobal(32 * sizeof(void*));
+			__onexitbegin_app_domain = (void**)(nint)_encode_pointer(intPtr.ToPointer());
 			__onexitend_app_domain = __onexitbegin_app_domain;
 			__exit_list_size_app_domain = 32u;
 		}
@@ -306,110 +307,109 @@ internal unsafe partial class Module1 {
 	internal static b.k valueSlot;
 
 	[FixedAddressValueType]
-	internal static unsafe delegate*<void>* __onexitbegin_app_domain;
+	internal static unsafe void** __onexitbegin_app_domain;
 
 	[FixedAddressValueType]
-	internal static unsafe delegate*<void>* __onexitend_app_domain;
+	internal static unsafe void** __onexitend_app_domain;
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void* _getFiberPtrId();
 
-	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+	[DllImport("GameCLR", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void _amsg_exit(int _Code);
 
+	[DllImport("GameCLR", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void __security_init_cookie();
 
-	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.StdCall, PreserveSig = true)]
+	[DllImport("GameCLR", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.StdCall, PreserveSig = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void Sleep(uint _dwMilliseconds);
 
-	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	public static extern void ReportLoadFailure(string message, Exception innerException);
+	public static void ReportLoadFailure(string message, Exception innerException) {
+		throw new System.IO.FileLoadException(message, innerException);
+	}
 
-	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+	[DllImport("GameCLR", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void ReportLoadFailure(string message);
 
-	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+	[DllImport("GameCLR", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void InvokeNativeHelper();
 
-	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	public static extern void ReportNestedLoadFailure(Exception innerException, Exception nestedException);
+	public static void ReportNestedLoadFailure(Exception innerException, Exception nestedException) {
+		throw new AggregateException("The C++ module failed to load, and cleaning up after it failed as well.\n", innerException, nestedException);
+	}
 
-	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	public static extern void RegisterUnloadHandler(EventHandler _func);
+	public static void RegisterUnloadHandler(EventHandler _func) {
+		AppDomain.CurrentDomain.DomainUnload += _func;
+		AppDomain.CurrentDomain.ProcessExit += _func;
+	}
 
-	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+	[DllImport("GameCLR", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void _cexit();
 
-	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+	[DllImport("GameCLR", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void terminate();
 
-	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+	[DllImport("GameCLR", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void* _encode_pointer(void* _Ptr);
 
-	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+	[DllImport("GameCLR", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void* _decode_pointer(void* _Ptr);
 
-	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+	[DllImport("GameCLR", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void* _encoded_null();
 
-	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+	[DllImport("GameCLR", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int __FrameUnwindFilter(_EXCEPTION_POINTERS* pExPtrs);
 
-	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.ThisCall, PreserveSig = true)]
+	[DllImport("GameCLR", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.ThisCall, PreserveSig = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern ag* CopyStringValue(ag* self, ag* _Right);
 
-	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.ThisCall, PreserveSig = true)]
+	[DllImport("GameCLR", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.ThisCall, PreserveSig = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void DestroyStringValue(ag* self);
 
-	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.ThisCall, PreserveSig = true)]
+	[DllImport("GameCLR", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.ThisCall, PreserveSig = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern sbyte* GetStringChars(ag* self);
 
-	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.ThisCall, PreserveSig = true)]
+	[DllImport("GameCLR", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.ThisCall, PreserveSig = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern NativeString* NativeStringAssign(NativeString* self, NativeString* _Right);
 
-	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.ThisCall, PreserveSig = true)]
+	[DllImport("GameCLR", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.ThisCall, PreserveSig = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern NativeWString* NativeWStringAssign(NativeWString* self, NativeWString* _Right);
 
-	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.ThisCall, PreserveSig = true)]
+	[DllImport("GameCLR", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.ThisCall, PreserveSig = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern sbyte* GetExceptionWhat(exception* self);
@@ -426,18 +426,22 @@ internal unsafe partial class Module1 {
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void RunCommand(Game.Modules.CommandLib.CommandLib* self, sbyte* commandLine);
 
+	[DllImport("GameCLR", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void UpdateGame(Game.GameBase* self, long queryTime);
 
+	[DllImport("GameCLR", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void DestructGame(Game.GameBase* self);
 
+	[DllImport("GameCLR", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void InitGame(Game.GameBase* self, HINSTANCE__* instance);
 
+	[DllImport("GameCLR", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern Game.GameBase* ConstructGame(Game.GameBase* self);
@@ -446,27 +450,27 @@ internal unsafe partial class Module1 {
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void FreeNative(void* ptr);
 
-	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+	[DllImport("GameCLR", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void* @new(uint _Size);
 
-	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.ThisCall, PreserveSig = true)]
+	[DllImport("GameCLR", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.ThisCall, PreserveSig = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern exception* CopyException(exception* self, exception* source);
 
-	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.ThisCall, PreserveSig = true)]
+	[DllImport("GameCLR", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.ThisCall, PreserveSig = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void DestructException(exception* self);
 
-	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+	[DllImport("GameCLR", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void DeleteNative(void* _Ptr);
 
-	[DllImport("", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+	[DllImport("GameCLR", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void delete(void* _Ptr);

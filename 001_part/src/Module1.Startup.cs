@@ -1,0 +1,133 @@
+using System;
+using System.Runtime.InteropServices;
+
+// The rest of the module's start-up and unload, which C++/CLI runs from the module constructor:
+// the default domain's flags, the process and app-domain at-exit lists and the lock that guards them.
+internal unsafe partial class Module1 {
+	static Module1() {
+		b.LanguageSupport languageSupport;
+		CreateNativeHandle(&languageSupport);
+		try {
+			LoadNativeModule(&languageSupport);
+		} finally {
+			FreeNativeHandle(&languageSupport);
+		}
+	}
+	internal static uint __native_dllmain_reason = uint.MaxValue;
+	internal static uint __native_vcclrit_reason = uint.MaxValue;
+	internal static b.Progress.State __native_startup_state;
+	// The default domain: its per-process part is initialized (fc), it was entered (fd),
+	// its native part is initialized (fe), by this module's start-up (fn).
+	internal static bool fc, fd, fe, fn;
+	// How many app domains have the module loaded.
+	internal static int ff;
+	// The process at-exit list: its size, and its begin and end, encoded.
+	internal static uint ft;
+	internal static void** fu, fv;
+
+	// The module has per-process initialization: its at-exit list.
+	internal static bool kg() {
+		return true;
+	}
+	// The module has a native half.
+	internal static bool kh() {
+		return true;
+	}
+	// Initializes the default domain: enters it, so that it is uninitialized at the end.
+	internal static void kk() {
+		NoOpCallback(null);
+		fd = true;
+	}
+	// Initializes the module, step by step; e holds the message of the step that runs.
+	internal static void ky(b.LanguageSupport* e) {
+		ResetExitGuard();
+		ResetStartupState();
+		ResetUnloadPending();
+		ResetLoadState();
+		ResetExitRegistered();
+		ResetExitState();
+		ResetShutdownState();
+		if (ShouldRunStartup()) {
+			ReportAppDomainInitFailure(e);
+		}
+		if (kh() && !fe) {
+			__native_startup_state = b.Progress.State.Started;
+			__security_init_cookie();
+			__native_startup_state = b.Progress.State.Completed;
+			fe = true;
+			fn = true;
+		}
+		if (kg() && !fc) {
+			_initatexit_m();
+			fc = true;
+		}
+		_initatexit_app_domain();
+		RegisterAtExit();
+		exitRegistered = 1;
+		RegisterUnloadEvents(e);
+	}
+	// Uninitializes the default domain.
+	internal static void lb() {
+		if (IsFinalized()) {
+			RunExitCallbacks(null);
+		}
+	}
+	// Creates the at-exit lock.
+	internal static void lm() {
+		fixed (b.k* slot = &valueSlot) {
+			StoreHandleValue(slot, new object());
+		}
+	}
+	// Whether the at-exit lock exists.
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool ln() {
+		fixed (b.k* slot = &valueSlot) {
+			return LoadHandleValue(slot) != null;
+		}
+	}
+	internal static void lz(b.k* e, object value) {
+		*(int*)e = (int)GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
+	}
+	// The app domain's at-exit entry: frees the at-exit lock.
+	internal static void lr() {
+		fixed (b.k* slot = &valueSlot) {
+			((GCHandle)LoadHandleValue(slot)).Free();
+			*(int*)slot = 0;
+		}
+	}
+	internal static void _atexit_m_appdomain(delegate*<void> func) {
+		fixed (b.k* slot = &valueSlot) {
+			lock (((GCHandle)LoadHandleValue(slot)).Target) {
+				void** begin = (void**)_decode_pointer(__onexitbegin_app_domain);
+				void** end = (void**)_decode_pointer(__onexitend_app_domain);
+				if (end - begin == __exit_list_size_app_domain) {
+					__exit_list_size_app_domain *= 2;
+					void** grown = (void**)Marshal.ReAllocHGlobal((IntPtr)begin, (IntPtr)(__exit_list_size_app_domain * sizeof(void*))).ToPointer();
+					end = grown + (end - begin);
+					__onexitbegin_app_domain = (void**)_encode_pointer(grown);
+				}
+				*end = (void*)func;
+				__onexitend_app_domain = (void**)_encode_pointer(end + 1);
+			}
+		}
+	}
+	internal static void _app_exit_callback() {
+		RunAtExitList(ref __onexitbegin_app_domain, ref __onexitend_app_domain);
+	}
+	internal static void _exit_callback() {
+		RunAtExitList(ref fu, ref fv);
+	}
+	// Runs the entries of an encoded at-exit list, last first, then frees it.
+	private static void RunAtExitList(ref void** encodedBegin, ref void** encodedEnd) {
+		if (encodedBegin == null) {
+			return;
+		}
+		void** begin = (void**)_decode_pointer(encodedBegin);
+		for (void** entry = (void**)_decode_pointer(encodedEnd); entry != begin; ) {
+			((delegate*<void>)*--entry)();
+		}
+		Marshal.FreeHGlobal((IntPtr)begin);
+		encodedBegin = null;
+		encodedEnd = null;
+	}
+}
