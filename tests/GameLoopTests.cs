@@ -11,8 +11,8 @@ public unsafe class GameLoopTests
 		foreach (uint frame in new uint[] { 16, 17, 0, 33 }) {
 			form.Update(frame);
 		}
-		// the game's clock, after its instance handle
-		Assert.Equal(66L, *(long*)((byte*)form.Engine._game + sizeof(void*)));
+		// the game's clock, last in it
+		Assert.Equal(66L, *(long*)((byte*)form.Engine._game + 40));
 
 		form.Close();
 		Assert.False(form.Visible);

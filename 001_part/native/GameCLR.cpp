@@ -1,36 +1,90 @@
 // The native half of the GameCLR module: the game, and the std calls that Module1 imports.
+#include <cstddef>
 #include <new>
+#include <sstream>
 #include <string>
+#include <vector>
 
 struct HINSTANCE__;
 
 namespace Game {
-	class GameBase {
-	public:
-		void Init(HINSTANCE__* instance) {
-			this->instance = instance;
+	namespace Types {
+		// The types that Module1.LogEventType names, and the report of an unknown command.
+		enum EventType { GameStarted = 0, GameEnded = 1, UnknownCommand = 2, TestEvent = 5 };
+
+		struct Event {
+			int reserved;
+			int type;
+			std::string text;
+		};
+		static_assert(offsetof(Event, type) == 4 && offsetof(Event, text) == 8, "Module1 reads an Event's type at 4 and its text at 8");
+	}
+
+	namespace Modules {
+		namespace EventLib {
+			typedef void (*EventHandler)(Types::Event* evt);
+
+			struct EventLib {
+				std::vector<EventHandler> handlers;
+			};
 		}
-		void Update(long long time) {
-			this->time += time;
+
+		namespace CommandLib {
+			struct CommandLib {
+				EventLib::EventLib* events;
+			};
 		}
-	private:
+	}
+
+	struct GameBase {
+		Modules::EventLib::EventLib events;
+		Modules::CommandLib::CommandLib commands{&events};
 		HINSTANCE__* instance = nullptr;
 		long long time = 0;	// ms the game has run
+
+		~GameBase();
 	};
+	static_assert(sizeof(GameBase) <= 48, "src/Game.cs declares GameBase with 48 bytes");
+	static_assert(offsetof(GameBase, events) == 0 && offsetof(GameBase, commands) == 24, "src/Engine.cs finds the game's EventLib at 0 and its CommandLib at 24");
 }
-static_assert(sizeof(Game::GameBase) <= 16, "src/Game.cs declares GameBase with 16 bytes");
+
+using namespace Game;
 
 extern "C" {
-	Game::GameBase* ConstructGame(Game::GameBase* self) {
-		return new (self) Game::GameBase();
+	void FireEvent(Modules::EventLib::EventLib* self, Types::Event* evt) {
+		for (Modules::EventLib::EventHandler handler : self->handlers) {
+			handler(evt);
+		}
 	}
-	void InitGame(Game::GameBase* self, HINSTANCE__* instance) {
-		self->Init(instance);
+	void RegisterEventHandler(Modules::EventLib::EventLib* self, Modules::EventLib::EventHandler handler) {
+		self->handlers.push_back(handler);
 	}
-	void UpdateGame(Game::GameBase* self, long long queryTime) {
-		self->Update(queryTime);
+
+	// Runs the command that a line names: "test" fires the test event.
+	void RunCommand(Modules::CommandLib::CommandLib* self, const char* commandLine) {
+		std::string command;
+		std::istringstream(commandLine) >> command;
+		if (command == "test") {
+			Types::Event evt{0, Types::TestEvent, "Test Event"};
+			FireEvent(self->events, &evt);
+		} else if (!command.empty()) {
+			Types::Event evt{0, Types::UnknownCommand, "Unknown command: " + command};
+			FireEvent(self->events, &evt);
+		}
 	}
-	void DestructGame(Game::GameBase* self) {
+
+	GameBase* ConstructGame(GameBase* self) {
+		return new (self) GameBase();
+	}
+	void InitGame(GameBase* self, HINSTANCE__* instance) {
+		self->instance = instance;
+		Types::Event evt{0, Types::GameStarted, "Game Started"};
+		FireEvent(&self->events, &evt);
+	}
+	void UpdateGame(GameBase* self, long long queryTime) {
+		self->time += queryTime;
+	}
+	void DestructGame(GameBase* self) {
 		self->~GameBase();
 	}
 
@@ -43,4 +97,9 @@ extern "C" {
 	std::wstring* NativeWStringAssign(std::wstring* self, std::wstring* right) {
 		return &(*self = *right);
 	}
+}
+
+GameBase::~GameBase() {
+	Types::Event evt{0, Types::GameEnded, "Game Ended"};
+	FireEvent(&events, &evt);
 }

@@ -6,7 +6,7 @@ namespace Game
 {
 	// Allocated here with Module1.@new; the size holds what native/GameCLR.cpp keeps in it.
 	[NativeCppClass]
-	[StructLayout(LayoutKind.Sequential, Size = 16)]
+	[StructLayout(LayoutKind.Sequential, Size = 48)]
 	internal struct GameBase
 	{
 	}

@@ -422,6 +422,7 @@ internal unsafe partial class Module1 {
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void FireEvent(Game.Modules.EventLib.EventLib* self, Game.Types.Event* evt);
 
+	[DllImport("GameCLR", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void RunCommand(Game.Modules.CommandLib.CommandLib* self, sbyte* commandLine);
