@@ -56,6 +56,10 @@ extern "C" {
 			handler(evt);
 		}
 	}
+	static void Fire(Modules::EventLib::EventLib* events, Types::EventType type, std::string text) {
+		Types::Event evt{0, type, text};
+		FireEvent(events, &evt);
+	}
 	void RegisterEventHandler(Modules::EventLib::EventLib* self, Modules::EventLib::EventHandler handler) {
 		self->handlers.push_back(handler);
 	}
@@ -65,11 +69,9 @@ extern "C" {
 		std::string command;
 		std::istringstream(commandLine) >> command;
 		if (command == "test") {
-			Types::Event evt{0, Types::TestEvent, "Test Event"};
-			FireEvent(self->events, &evt);
+			Fire(self->events, Types::TestEvent, "Test Event");
 		} else if (!command.empty()) {
-			Types::Event evt{0, Types::UnknownCommand, "Unknown command: " + command};
-			FireEvent(self->events, &evt);
+			Fire(self->events, Types::UnknownCommand, "Unknown command: " + command);
 		}
 	}
 
@@ -78,8 +80,7 @@ extern "C" {
 	}
 	void InitGame(GameBase* self, HINSTANCE__* instance) {
 		self->instance = instance;
-		Types::Event evt{0, Types::GameStarted, "Game Started"};
-		FireEvent(&self->events, &evt);
+		Fire(&self->events, Types::GameStarted, "Game Started");
 	}
 	void UpdateGame(GameBase* self, long long queryTime) {
 		self->time += queryTime;
@@ -100,6 +101,5 @@ extern "C" {
 }
 
 GameBase::~GameBase() {
-	Types::Event evt{0, Types::GameEnded, "Game Ended"};
-	FireEvent(&events, &evt);
+	Fire(&events, Types::GameEnded, "Game Ended");
 }
