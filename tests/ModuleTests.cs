@@ -10,6 +10,10 @@ public unsafe class ModuleTests
 	{
 		RuntimeHelpers.RunClassConstructor(typeof(Module1).TypeHandle);
 		Assert.True(Module1.ln());
+		fixed (b.k* slot = &Module1.valueSlot) {
+			// the at-exit lock loads as the object stored in its slot
+			Assert.IsType<object>(Module1.LoadHandleValue(slot));
+		}
 		Assert.True(Module1.fu != null);
 		Assert.True(Module1.__onexitbegin_app_domain != Module1.__onexitend_app_domain);
 		Assert.Equal(1, Module1.exitRegistered);

@@ -91,13 +91,13 @@ internal unsafe partial class Module1 {
 	// The app domain's at-exit entry: frees the at-exit lock.
 	internal static void lr() {
 		fixed (b.k* slot = &valueSlot) {
-			((GCHandle)LoadHandleValue(slot)).Free();
+			GCHandle.FromIntPtr(new IntPtr(*(int*)slot)).Free();
 			*(int*)slot = 0;
 		}
 	}
 	internal static void _atexit_m_appdomain(delegate*<void> func) {
 		fixed (b.k* slot = &valueSlot) {
-			lock (((GCHandle)LoadHandleValue(slot)).Target) {
+			lock (LoadHandleValue(slot)) {
 				void** begin = (void**)_decode_pointer(__onexitbegin_app_domain);
 				void** end = (void**)_decode_pointer(__onexitend_app_domain);
 				if (end - begin == __exit_list_size_app_domain) {

@@ -213,11 +213,11 @@ internal unsafe partial class Module1 {
 		lz(e, value);
 	}
 	[DebuggerStepThrough]
-	internal static ValueType LoadHandleValue(b.k* e) {
+	internal static object LoadHandleValue(b.k* e) {
 		uint num = (uint)(*(int*)e);
 		if (num != 0) {
 			IntPtr intPtr = new IntPtr(num);
-			return (ValueType)GCHandle.FromIntPtr(intPtr);
+			return GCHandle.FromIntPtr(intPtr).Target;
 		}
 		return null;
 	}
