@@ -17,14 +17,15 @@ namespace VoidManagedFrontend
 
             Timer.pTimer LastTimer = new Timer.pTimer();
             LastTimer.Start();
+            double HandedTime = 0.0;    // the milliseconds handed to the game so far
 
             using (VoidForm GameForm = new VoidForm())
             {
                 GameForm.Show();
                 while (GameForm.Visible)
                 {
-                    uint DeltaUpdateTime = (uint)(LastTimer.Elapsed() * 1000.0);
-                    LastTimer.Start();
+                    uint DeltaUpdateTime = (uint)(LastTimer.Elapsed() * 1000.0 - HandedTime);
+                    HandedTime += DeltaUpdateTime;
 
                     GameForm.Update(DeltaUpdateTime);
 
