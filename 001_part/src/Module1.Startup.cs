@@ -91,8 +91,7 @@ internal unsafe partial class Module1 {
 	// The app domain's at-exit entry: frees the at-exit lock.
 	internal static void lr() {
 		fixed (b.k* slot = &valueSlot) {
-			GCHandle.FromIntPtr(new IntPtr(*(int*)slot)).Free();
-			*(int*)slot = 0;
+			FreeGcHandle((f*)slot);
 		}
 	}
 	internal static void _atexit_m_appdomain(delegate*<void> func) {
