@@ -6,6 +6,9 @@ using Xunit;
 
 public unsafe class GameLoopTests
 {
+	// the game's clock, last in it
+	static long GameClock(VoidForm form) => *(long*)((byte*)form.Engine._game + 40);
+
 	[Fact]
 	public void TheWindowsFramesAdvanceTheGameUntilItIsClosedAndDisposed()
 	{
@@ -14,8 +17,7 @@ public unsafe class GameLoopTests
 		foreach (uint frame in new uint[] { 16, 17, 0, 33 }) {
 			form.Update(frame);
 		}
-		// the game's clock, last in it
-		Assert.Equal(66L, *(long*)((byte*)form.Engine._game + 40));
+		Assert.Equal(66L, GameClock(form));
 
 		form.Close();
 		Assert.False(form.Visible);
@@ -32,7 +34,7 @@ public unsafe class GameLoopTests
 		var ticker = new System.Windows.Forms.Timer { Interval = 250 };
 		ticker.Tick += (sender, e) => {
 			var form = Application.OpenForms.OfType<VoidForm>().Single();
-			long clock = *(long*)((byte*)form.Engine._game + 40);
+			long clock = GameClock(form);
 			if (!stopwatch.IsRunning) {
 				gameTimeAtStart = clock;
 				stopwatch.Start();
