@@ -10,7 +10,6 @@ using System.Runtime.InteropServices;
 using System.Runtime.ConstrainedExecution;
 using System.Security;
 using std;
-using ag = NativeString;
 
 internal unsafe partial class Module1 {
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -233,13 +232,13 @@ internal unsafe partial class Module1 {
 		return (delegate*<void*>)functionPointer.ToPointer();
 	}
 	internal static sbyte* GetLogicErrorMessage(logic_error* e) {
-		return (sbyte*)GetStringChars(&(*(ag*)((nint)e + 12 / 1)));
+		return (sbyte*)GetStringChars(&(*(NativeString*)((nint)e + 12 / 1)));
 	}
 	internal static sbyte* GetRuntimeErrorMessage(runtime_error* e) {
-		return (sbyte*)GetStringChars(&(*(ag*)((nint)e + 12 / 1)));
+		return (sbyte*)GetStringChars(&(*(NativeString*)((nint)e + 12 / 1)));
 	}
 	internal static void DispatchDebugEvent(Game.Types.Event* evt) {
-		string text = new string((sbyte*)GetStringChars(&(*(ag*)((nint)evt + 2 * 4 / 1))));
+		string text = new string((sbyte*)GetStringChars(&(*(NativeString*)((nint)evt + 2 * 4 / 1))));
 		List<GameCLR.Engine.DebugCallback>.Enumerator enumerator = GameCLR.Engine.ENGINE._debugCallbacks.GetEnumerator();
 		if (enumerator.MoveNext()) {
 			do {
@@ -387,17 +386,17 @@ internal unsafe partial class Module1 {
 	[DllImport("GameCLR", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.ThisCall, PreserveSig = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ag* CopyStringValue(ag* self, ag* _Right);
+	public unsafe static extern NativeString* CopyStringValue(NativeString* self, NativeString* _Right);
 
 	[DllImport("GameCLR", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.ThisCall, PreserveSig = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void DestroyStringValue(ag* self);
+	public unsafe static extern void DestroyStringValue(NativeString* self);
 
 	[DllImport("GameCLR", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.ThisCall, PreserveSig = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe static extern sbyte* GetStringChars(ag* self);
+	public unsafe static extern sbyte* GetStringChars(NativeString* self);
 
 	[DllImport("GameCLR", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.ThisCall, PreserveSig = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
