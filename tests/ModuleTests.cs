@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Runtime.CompilerServices;
+using CrtImplementationDetails;
 using Xunit;
 
 public unsafe class ModuleTests
@@ -10,7 +11,7 @@ public unsafe class ModuleTests
 	{
 		RuntimeHelpers.RunClassConstructor(typeof(Module1).TypeHandle);
 		Assert.True(Module1.ln());
-		fixed (b.k* slot = &Module1.valueSlot) {
+		fixed (ObjectHandle* slot = &Module1.valueSlot) {
 			// the at-exit lock loads as the object stored in its slot
 			Assert.IsType<object>(Module1.LoadHandleValue(slot));
 		}
@@ -22,7 +23,7 @@ public unsafe class ModuleTests
 		Assert.False(Module1.ln());
 		Assert.True(Module1.fu == null && Module1.__onexitbegin_app_domain == null);
 		Assert.False(Module1.fc || Module1.fe || Module1.fn);
-		Assert.Equal(b.Progress.State.Uninitialized, Module1.__native_startup_state);
+		Assert.Equal(Progress.State.Uninitialized, Module1.__native_startup_state);
 		Assert.Equal(0, Module1.ff);
 	}
 

@@ -1,11 +1,12 @@
 using System;
 using System.Runtime.InteropServices;
+using CrtImplementationDetails;
 
 // The rest of the module's start-up and unload, which C++/CLI runs from the module constructor:
 // the default domain's flags, the process and app-domain at-exit lists and the lock that guards them.
 internal unsafe partial class Module1 {
 	static Module1() {
-		b.LanguageSupport languageSupport;
+		LanguageSupport languageSupport;
 		CreateNativeHandle(&languageSupport);
 		try {
 			LoadNativeModule(&languageSupport);
@@ -15,7 +16,7 @@ internal unsafe partial class Module1 {
 	}
 	internal static uint __native_dllmain_reason = uint.MaxValue;
 	internal static uint __native_vcclrit_reason = uint.MaxValue;
-	internal static b.Progress.State __native_startup_state;
+	internal static Progress.State __native_startup_state;
 	// The default domain: its per-process part is initialized (fc), it was entered (fd),
 	// its native part is initialized (fe), by this module's start-up (fn).
 	internal static bool fc, fd, fe, fn;
@@ -39,7 +40,7 @@ internal unsafe partial class Module1 {
 		fd = true;
 	}
 	// Initializes the module, step by step; e holds the message of the step that runs.
-	internal static void ky(b.LanguageSupport* e) {
+	internal static void ky(LanguageSupport* e) {
 		ResetExitGuard();
 		ResetStartupState();
 		ResetUnloadPending();
@@ -51,9 +52,9 @@ internal unsafe partial class Module1 {
 			ReportAppDomainInitFailure(e);
 		}
 		if (kh() && !fe) {
-			__native_startup_state = b.Progress.State.Started;
+			__native_startup_state = Progress.State.Started;
 			__security_init_cookie();
-			__native_startup_state = b.Progress.State.Completed;
+			__native_startup_state = Progress.State.Completed;
 			fe = true;
 			fn = true;
 		}
@@ -74,28 +75,28 @@ internal unsafe partial class Module1 {
 	}
 	// Creates the at-exit lock.
 	internal static void lm() {
-		fixed (b.k* slot = &valueSlot) {
+		fixed (ObjectHandle* slot = &valueSlot) {
 			StoreHandleValue(slot, new object());
 		}
 	}
 	// Whether the at-exit lock exists.
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool ln() {
-		fixed (b.k* slot = &valueSlot) {
+		fixed (ObjectHandle* slot = &valueSlot) {
 			return LoadHandleValue(slot) != null;
 		}
 	}
-	internal static void lz(b.k* e, object value) {
+	internal static void lz(ObjectHandle* e, object value) {
 		*(int*)e = (int)GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
 	}
 	// The app domain's at-exit entry: frees the at-exit lock.
 	internal static void lr() {
-		fixed (b.k* slot = &valueSlot) {
-			FreeGcHandle((f*)slot);
+		fixed (ObjectHandle* slot = &valueSlot) {
+			FreeGcHandle((StringHandle*)slot);
 		}
 	}
 	internal static void _atexit_m_appdomain(delegate*<void> func) {
-		fixed (b.k* slot = &valueSlot) {
+		fixed (ObjectHandle* slot = &valueSlot) {
 			lock (LoadHandleValue(slot)) {
 				void** begin = (void**)_decode_pointer(__onexitbegin_app_domain);
 				void** end = (void**)_decode_pointer(__onexitend_app_domain);

@@ -10,6 +10,7 @@ using System.Runtime.InteropServices;
 using System.Runtime.ConstrainedExecution;
 using System.Security;
 using std;
+using CrtImplementationDetails;
 
 internal unsafe partial class Module1 {
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -65,13 +66,13 @@ internal unsafe partial class Module1 {
 	internal static void ResetStartupState() {
 		startupState = 0;
 	}
-	internal static void ReportAppDomainInitFailure(b.LanguageSupport* e) {
-		SetHandleTarget((f*)e, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+	internal static void ReportAppDomainInitFailure(LanguageSupport* e) {
+		SetHandleTarget((StringHandle*)e, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
 		kk();
 	}
 	[DebuggerStepThrough]
-	internal static void RegisterUnloadEvents(b.LanguageSupport* e) {
-		SetHandleTarget((f*)e, "The C++ module failed to load during registration for the unload events.\n");
+	internal static void RegisterUnloadEvents(LanguageSupport* e) {
+		SetHandleTarget((StringHandle*)e, "The C++ module failed to load during registration for the unload events.\n");
 		RegisterUnloadHandler(new EventHandler(OnAppDomainUnload));
 	}
 	internal static void OnAppExit() {
@@ -101,7 +102,7 @@ internal unsafe partial class Module1 {
 	}
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 	[DebuggerStepThrough]
-	internal static void CleanupAfterFailure(b.LanguageSupport* e, Exception innerException) {
+	internal static void CleanupAfterFailure(LanguageSupport* e, Exception innerException) {
 		try {
 			bool flag = Interlocked.Decrement(ref ff) == 0;
 			OnAppExit();
@@ -116,11 +117,11 @@ internal unsafe partial class Module1 {
 	}
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 	[DebuggerStepThrough]
-	internal static void LoadNativeModule(b.LanguageSupport* e) {
+	internal static void LoadNativeModule(LanguageSupport* e) {
 		bool flag = false;
 		RuntimeHelpers.PrepareConstrainedRegions();
 		try {
-			SetHandleTarget((f*)e, "The C++ module failed to load.\n");
+			SetHandleTarget((StringHandle*)e, "The C++ module failed to load.\n");
 			RuntimeHelpers.PrepareConstrainedRegions();
 			try {
 			} finally {
@@ -132,41 +133,41 @@ internal unsafe partial class Module1 {
 			if (flag) {
 				CleanupAfterFailure(e, ex);
 			}
-			ReportLoadFailure(GetHandleTarget((f*)e), ex);
+			ReportLoadFailure(GetHandleTarget((StringHandle*)e), ex);
 		} catch {
 			if (flag) {
 				CleanupAfterFailure(e, (Exception)null);
 			}
-			ReportLoadFailure(GetHandleTarget((f*)e), (Exception)null);
+			ReportLoadFailure(GetHandleTarget((StringHandle*)e), (Exception)null);
 		}
 	}
-	internal static b.LanguageSupport* CreateNativeHandle(b.LanguageSupport* e) {
-		AllocGcHandle((f*)e);
+	internal static LanguageSupport* CreateNativeHandle(LanguageSupport* e) {
+		AllocGcHandle((StringHandle*)e);
 		return e;
 	}
-	internal static void FreeNativeHandle(b.LanguageSupport* e) {
-		FreeGcHandle((f*)e);
+	internal static void FreeNativeHandle(LanguageSupport* e) {
+		FreeGcHandle((StringHandle*)e);
 	}
 	[DebuggerStepThrough]
-	internal static f* AllocGcHandle(f* e) {
+	internal static StringHandle* AllocGcHandle(StringHandle* e) {
 		IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
 		*(int*)e = (int)intPtr.ToPointer();
 		return e;
 	}
 	[DebuggerStepThrough]
-	internal static void FreeGcHandle(f* e) {
+	internal static void FreeGcHandle(StringHandle* e) {
 		IntPtr intPtr = new IntPtr(*(int*)e);
 		((GCHandle)intPtr).Free();
 		*(int*)e = 0;
 	}
 	[DebuggerStepThrough]
-	internal static f* SetHandleTarget(f* e, string output) {
+	internal static StringHandle* SetHandleTarget(StringHandle* e, string output) {
 		IntPtr intPtr = new IntPtr(*(int*)e);
 		GCHandle handle = (GCHandle)intPtr;
 		handle.Target = output;
 		return e;
 	}
-	internal static string GetHandleTarget(f* e) {
+	internal static string GetHandleTarget(StringHandle* e) {
 		IntPtr intPtr = new IntPtr(*(int*)e);
 		return (string)((GCHandle)intPtr).Target;
 	}
@@ -206,13 +207,13 @@ internal unsafe partial class Module1 {
 		return 1;
 	}
 	[DebuggerStepThrough]
-	internal static void StoreHandleValue(b.k* e, object value) {
+	internal static void StoreHandleValue(ObjectHandle* e, object value) {
 		int* ptr = (int*)e;
 		*ptr = 0;
 		lz(e, value);
 	}
 	[DebuggerStepThrough]
-	internal static object LoadHandleValue(b.k* e) {
+	internal static object LoadHandleValue(ObjectHandle* e) {
 		uint num = (uint)(*(int*)e);
 		if (num != 0) {
 			IntPtr intPtr = new IntPtr(num);
@@ -222,7 +223,7 @@ internal unsafe partial class Module1 {
 	}
 	[DebuggerStepThrough]
 	internal static ModuleHandle GetThisModuleHandle() {
-		return typeof(b.ThisModule).Module.ModuleHandle;
+		return typeof(ThisModule).Module.ModuleHandle;
 	}
 	[DebuggerStepThrough]
 	internal static delegate*<void*> ResolveMethodPointer(delegate*<void*> methodToken) {
@@ -282,28 +283,28 @@ internal unsafe partial class Module1 {
 	internal static int exitGuard;
 
 	[FixedAddressValueType]
-	internal static b.Progress.State startupState;
+	internal static Progress.State startupState;
 
 	[FixedAddressValueType]
 	internal static bool unloadPending;
 
 	[FixedAddressValueType]
-	internal static b.Progress.State loadState;
+	internal static Progress.State loadState;
 
 	[FixedAddressValueType]
 	internal static int exitRegistered;
 
 	[FixedAddressValueType]
-	internal static b.Progress.State exitState;
+	internal static Progress.State exitState;
 
 	[FixedAddressValueType]
-	internal static b.Progress.State shutdownState;
+	internal static Progress.State shutdownState;
 
 	[FixedAddressValueType]
 	internal static uint __exit_list_size_app_domain;
 
 	[FixedAddressValueType]
-	internal static b.k valueSlot;
+	internal static ObjectHandle valueSlot;
 
 	[FixedAddressValueType]
 	internal static unsafe void** __onexitbegin_app_domain;

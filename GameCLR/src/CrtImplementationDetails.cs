@@ -2,9 +2,9 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Microsoft.VisualC;
 
-namespace b
+namespace CrtImplementationDetails
 {
-	// Holds the message of the module's load step that runs, in an f.
+	// Holds the message of the module's load step that runs, in a StringHandle.
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 4)]
 	internal struct LanguageSupport
@@ -14,7 +14,7 @@ namespace b
 	// A handle to a managed object, kept where native code can hold it.
 	[NativeCppClass]
 	[StructLayout(LayoutKind.Sequential, Size = 4)]
-	internal struct k
+	internal struct ObjectHandle
 	{
 	}
 
@@ -37,6 +37,6 @@ namespace b
 // A handle to a managed string, kept where native code can hold it.
 [NativeCppClass]
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-internal struct f
+internal struct StringHandle
 {
 }
