@@ -10,21 +10,21 @@ public unsafe class ModuleTests
 	public void FirstUseLoadsTheModuleAndTheUnloadHandlerRunsItsExitEntries()
 	{
 		RuntimeHelpers.RunClassConstructor(typeof(Module1).TypeHandle);
-		Assert.True(Module1.ln());
+		Assert.True(Module1.AtExitLockExists());
 		fixed (ObjectHandle* slot = &Module1.valueSlot) {
 			// the at-exit lock loads as the object stored in its slot
 			Assert.IsType<object>(Module1.LoadHandleValue(slot));
 		}
-		Assert.True(Module1.fu != null);
+		Assert.True(Module1.__onexitbegin_m != null);
 		Assert.True(Module1.__onexitbegin_app_domain != Module1.__onexitend_app_domain);
 		Assert.Equal(1, Module1.exitRegistered);
 
 		Module1.OnAppDomainUnload(AppDomain.CurrentDomain, EventArgs.Empty);
-		Assert.False(Module1.ln());
-		Assert.True(Module1.fu == null && Module1.__onexitbegin_app_domain == null);
-		Assert.False(Module1.fc || Module1.fe || Module1.fn);
+		Assert.False(Module1.AtExitLockExists());
+		Assert.True(Module1.__onexitbegin_m == null && Module1.__onexitbegin_app_domain == null);
+		Assert.False(Module1.initializedPerProcess || Module1.initializedNative || Module1.initializedNativeFromStartup);
 		Assert.Equal(Progress.State.Uninitialized, Module1.__native_startup_state);
-		Assert.Equal(0, Module1.ff);
+		Assert.Equal(0, Module1.appDomainCount);
 	}
 
 	[Fact]

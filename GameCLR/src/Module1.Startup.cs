@@ -17,30 +17,29 @@ internal unsafe partial class Module1 {
 	internal static uint __native_dllmain_reason = uint.MaxValue;
 	internal static uint __native_vcclrit_reason = uint.MaxValue;
 	internal static Progress.State __native_startup_state;
-	// The default domain: its per-process part is initialized (fc), it was entered (fd),
-	// its native part is initialized (fe), by this module's start-up (fn).
-	internal static bool fc, fd, fe, fn;
+	// The default domain's state; initializedNativeFromStartup: its native part was initialized by this module's start-up.
+	internal static bool initializedPerProcess, defaultDomainEntered, initializedNative, initializedNativeFromStartup;
 	// How many app domains have the module loaded.
-	internal static int ff;
+	internal static int appDomainCount;
 	// The process at-exit list: its size, and its begin and end, encoded.
-	internal static uint ft;
-	internal static void** fu, fv;
+	internal static uint __exit_list_size_m;
+	internal static void** __onexitbegin_m, __onexitend_m;
 
 	// The module has per-process initialization: its at-exit list.
-	internal static bool kg() {
+	internal static bool HasPerProcess() {
 		return true;
 	}
 	// The module has a native half.
-	internal static bool kh() {
+	internal static bool HasNative() {
 		return true;
 	}
 	// Initializes the default domain: enters it, so that it is uninitialized at the end.
-	internal static void kk() {
+	internal static void InitializeDefaultDomain() {
 		NoOpCallback(null);
-		fd = true;
+		defaultDomainEntered = true;
 	}
-	// Initializes the module, step by step; e holds the message of the step that runs.
-	internal static void ky(LanguageSupport* e) {
+	// Initializes the module, step by step; self holds the message of the step that runs.
+	internal static void InitializeModule(LanguageSupport* self) {
 		ResetExitGuard();
 		ResetStartupState();
 		ResetUnloadPending();
@@ -49,48 +48,48 @@ internal unsafe partial class Module1 {
 		ResetExitState();
 		ResetShutdownState();
 		if (ShouldRunStartup()) {
-			ReportAppDomainInitFailure(e);
+			ReportAppDomainInitFailure(self);
 		}
-		if (kh() && !fe) {
+		if (HasNative() && !initializedNative) {
 			__native_startup_state = Progress.State.Started;
 			__security_init_cookie();
 			__native_startup_state = Progress.State.Completed;
-			fe = true;
-			fn = true;
+			initializedNative = true;
+			initializedNativeFromStartup = true;
 		}
-		if (kg() && !fc) {
+		if (HasPerProcess() && !initializedPerProcess) {
 			_initatexit_m();
-			fc = true;
+			initializedPerProcess = true;
 		}
 		_initatexit_app_domain();
 		RegisterAtExit();
 		exitRegistered = 1;
-		RegisterUnloadEvents(e);
+		RegisterUnloadEvents(self);
 	}
 	// Uninitializes the default domain.
-	internal static void lb() {
+	internal static void UninitializeDefaultDomain() {
 		if (IsFinalized()) {
 			RunExitCallbacks(null);
 		}
 	}
 	// Creates the at-exit lock.
-	internal static void lm() {
+	internal static void CreateAtExitLock() {
 		fixed (ObjectHandle* slot = &valueSlot) {
 			StoreHandleValue(slot, new object());
 		}
 	}
 	// Whether the at-exit lock exists.
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool ln() {
+	internal static bool AtExitLockExists() {
 		fixed (ObjectHandle* slot = &valueSlot) {
 			return LoadHandleValue(slot) != null;
 		}
 	}
-	internal static void lz(ObjectHandle* e, object value) {
-		*(int*)e = (int)GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
+	internal static void AllocHandleValue(ObjectHandle* self, object value) {
+		*(int*)self = (int)GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
 	}
 	// The app domain's at-exit entry: frees the at-exit lock.
-	internal static void lr() {
+	internal static void FreeAtExitLock() {
 		fixed (ObjectHandle* slot = &valueSlot) {
 			FreeGcHandle((StringHandle*)slot);
 		}
@@ -115,7 +114,7 @@ internal unsafe partial class Module1 {
 		RunAtExitList(ref __onexitbegin_app_domain, ref __onexitend_app_domain);
 	}
 	internal static void _exit_callback() {
-		RunAtExitList(ref fu, ref fv);
+		RunAtExitList(ref __onexitbegin_m, ref __onexitend_m);
 	}
 	// Runs the entries of an encoded at-exit list, last first, then frees it.
 	private static void RunAtExitList(ref void** encodedBegin, ref void** encodedEnd) {

@@ -39,11 +39,11 @@ internal unsafe partial class Module1 {
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool ShouldRunStartup() {
-		return (byte)((kg() && !fc || kh() && !fe && __native_startup_state == 0) ? 1 : 0) != 0;
+		return (byte)((HasPerProcess() && !initializedPerProcess || HasNative() && !initializedNative && __native_startup_state == 0) ? 1 : 0) != 0;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsFinalized() {
-		return fd;
+		return defaultDomainEntered;
 	}
 	internal static void ResetExitRegistered() {
 		exitRegistered = 0;
@@ -66,13 +66,13 @@ internal unsafe partial class Module1 {
 	internal static void ResetStartupState() {
 		startupState = 0;
 	}
-	internal static void ReportAppDomainInitFailure(LanguageSupport* e) {
-		SetHandleTarget((StringHandle*)e, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-		kk();
+	internal static void ReportAppDomainInitFailure(LanguageSupport* self) {
+		SetHandleTarget((StringHandle*)self, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+		InitializeDefaultDomain();
 	}
 	[DebuggerStepThrough]
-	internal static void RegisterUnloadEvents(LanguageSupport* e) {
-		SetHandleTarget((StringHandle*)e, "The C++ module failed to load during registration for the unload events.\n");
+	internal static void RegisterUnloadEvents(LanguageSupport* self) {
+		SetHandleTarget((StringHandle*)self, "The C++ module failed to load during registration for the unload events.\n");
 		RegisterUnloadHandler(new EventHandler(OnAppDomainUnload));
 	}
 	internal static void OnAppExit() {
@@ -80,34 +80,34 @@ internal unsafe partial class Module1 {
 	}
 	internal static int RunExitCallbacks(void* cookie) {
 		_exit_callback();
-		fc = false;
-		if (fn) {
+		initializedPerProcess = false;
+		if (initializedNativeFromStartup) {
 			_cexit();
 			__native_startup_state = 0;
-			fn = false;
+			initializedNativeFromStartup = false;
 		}
-		fe = false;
+		initializedNative = false;
 		return 0;
 	}
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 	[PrePrepareMethod]
 	internal static void OnAppDomainUnload(object source, EventArgs arguments) {
 		if (exitRegistered != 0 && Interlocked.Exchange(ref exitGuard, 1) == 0) {
-			bool num = Interlocked.Decrement(ref ff) == 0;
+			bool lastDomain = Interlocked.Decrement(ref appDomainCount) == 0;
 			_app_exit_callback();
-			if (num) {
-				lb();
+			if (lastDomain) {
+				UninitializeDefaultDomain();
 			}
 		}
 	}
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 	[DebuggerStepThrough]
-	internal static void CleanupAfterFailure(LanguageSupport* e, Exception innerException) {
+	internal static void CleanupAfterFailure(LanguageSupport* self, Exception innerException) {
 		try {
-			bool flag = Interlocked.Decrement(ref ff) == 0;
+			bool lastDomain = Interlocked.Decrement(ref appDomainCount) == 0;
 			OnAppExit();
-			if (flag) {
-				lb();
+			if (lastDomain) {
+				UninitializeDefaultDomain();
 			}
 		} catch (Exception ex) {
 			ReportNestedLoadFailure(innerException, ex);
@@ -117,70 +117,70 @@ internal unsafe partial class Module1 {
 	}
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 	[DebuggerStepThrough]
-	internal static void LoadNativeModule(LanguageSupport* e) {
-		bool flag = false;
+	internal static void LoadNativeModule(LanguageSupport* self) {
+		bool domainCounted = false;
 		RuntimeHelpers.PrepareConstrainedRegions();
 		try {
-			SetHandleTarget((StringHandle*)e, "The C++ module failed to load.\n");
+			SetHandleTarget((StringHandle*)self, "The C++ module failed to load.\n");
 			RuntimeHelpers.PrepareConstrainedRegions();
 			try {
 			} finally {
-				Interlocked.Increment(ref ff);
-				flag = true;
+				Interlocked.Increment(ref appDomainCount);
+				domainCounted = true;
 			}
-			ky(e);
+			InitializeModule(self);
 		} catch (Exception ex) {
-			if (flag) {
-				CleanupAfterFailure(e, ex);
+			if (domainCounted) {
+				CleanupAfterFailure(self, ex);
 			}
-			ReportLoadFailure(GetHandleTarget((StringHandle*)e), ex);
+			ReportLoadFailure(GetHandleTarget((StringHandle*)self), ex);
 		} catch {
-			if (flag) {
-				CleanupAfterFailure(e, (Exception)null);
+			if (domainCounted) {
+				CleanupAfterFailure(self, (Exception)null);
 			}
-			ReportLoadFailure(GetHandleTarget((StringHandle*)e), (Exception)null);
+			ReportLoadFailure(GetHandleTarget((StringHandle*)self), (Exception)null);
 		}
 	}
-	internal static LanguageSupport* CreateNativeHandle(LanguageSupport* e) {
-		AllocGcHandle((StringHandle*)e);
-		return e;
+	internal static LanguageSupport* CreateNativeHandle(LanguageSupport* self) {
+		AllocGcHandle((StringHandle*)self);
+		return self;
 	}
-	internal static void FreeNativeHandle(LanguageSupport* e) {
-		FreeGcHandle((StringHandle*)e);
+	internal static void FreeNativeHandle(LanguageSupport* self) {
+		FreeGcHandle((StringHandle*)self);
 	}
 	[DebuggerStepThrough]
-	internal static StringHandle* AllocGcHandle(StringHandle* e) {
+	internal static StringHandle* AllocGcHandle(StringHandle* self) {
 		IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
-		*(int*)e = (int)intPtr.ToPointer();
-		return e;
+		*(int*)self = (int)intPtr.ToPointer();
+		return self;
 	}
 	[DebuggerStepThrough]
-	internal static void FreeGcHandle(StringHandle* e) {
-		IntPtr intPtr = new IntPtr(*(int*)e);
+	internal static void FreeGcHandle(StringHandle* self) {
+		IntPtr intPtr = new IntPtr(*(int*)self);
 		((GCHandle)intPtr).Free();
-		*(int*)e = 0;
+		*(int*)self = 0;
 	}
 	[DebuggerStepThrough]
-	internal static StringHandle* SetHandleTarget(StringHandle* e, string output) {
-		IntPtr intPtr = new IntPtr(*(int*)e);
+	internal static StringHandle* SetHandleTarget(StringHandle* self, string output) {
+		IntPtr intPtr = new IntPtr(*(int*)self);
 		GCHandle handle = (GCHandle)intPtr;
 		handle.Target = output;
-		return e;
+		return self;
 	}
-	internal static string GetHandleTarget(StringHandle* e) {
-		IntPtr intPtr = new IntPtr(*(int*)e);
+	internal static string GetHandleTarget(StringHandle* self) {
+		IntPtr intPtr = new IntPtr(*(int*)self);
 		return (string)((GCHandle)intPtr).Target;
 	}
 	internal static void RegisterAtExit() {
-		_atexit_m_appdomain(&lr);
+		_atexit_m_appdomain(&FreeAtExitLock);
 	}
 	[DebuggerStepThrough]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool EnsureInitialized() {
-		if (!ln()) {
-			lm();
+		if (!AtExitLockExists()) {
+			CreateAtExitLock();
 		}
-		return ln();
+		return AtExitLockExists();
 	}
 	[DebuggerStepThrough]
 	internal static int _initatexit_m() {
@@ -188,9 +188,9 @@ internal unsafe partial class Module1 {
 		int result = 0;
 		if (EnsureInitialized() == flag) {
 			IntPtr intPtr = Marshal.AllocHGlobal(32 * sizeof(void*));
-			fu = (void**)(nint)_encode_pointer(intPtr.ToPointer());
-			fv = fu;
-			ft = 32u;
+			__onexitbegin_m = (void**)(nint)_encode_pointer(intPtr.ToPointer());
+			__onexitend_m = __onexitbegin_m;
+			__exit_list_size_m = 32u;
 			result = 1;
 		}
 		return result;
@@ -207,14 +207,14 @@ internal unsafe partial class Module1 {
 		return 1;
 	}
 	[DebuggerStepThrough]
-	internal static void StoreHandleValue(ObjectHandle* e, object value) {
-		int* ptr = (int*)e;
+	internal static void StoreHandleValue(ObjectHandle* self, object value) {
+		int* ptr = (int*)self;
 		*ptr = 0;
-		lz(e, value);
+		AllocHandleValue(self, value);
 	}
 	[DebuggerStepThrough]
-	internal static object LoadHandleValue(ObjectHandle* e) {
-		uint num = (uint)(*(int*)e);
+	internal static object LoadHandleValue(ObjectHandle* self) {
+		uint num = (uint)(*(int*)self);
 		if (num != 0) {
 			IntPtr intPtr = new IntPtr(num);
 			return GCHandle.FromIntPtr(intPtr).Target;
@@ -232,11 +232,11 @@ internal unsafe partial class Module1 {
 		IntPtr functionPointer = runtimeMethodHandle.GetFunctionPointer();
 		return (delegate*<void*>)functionPointer.ToPointer();
 	}
-	internal static sbyte* GetLogicErrorMessage(logic_error* e) {
-		return (sbyte*)GetStringChars(&(*(NativeString*)((nint)e + 12 / 1)));
+	internal static sbyte* GetLogicErrorMessage(logic_error* self) {
+		return (sbyte*)GetStringChars(&(*(NativeString*)((nint)self + 12 / 1)));
 	}
-	internal static sbyte* GetRuntimeErrorMessage(runtime_error* e) {
-		return (sbyte*)GetStringChars(&(*(NativeString*)((nint)e + 12 / 1)));
+	internal static sbyte* GetRuntimeErrorMessage(runtime_error* self) {
+		return (sbyte*)GetStringChars(&(*(NativeString*)((nint)self + 12 / 1)));
 	}
 	internal static void DispatchDebugEvent(Game.Types.Event* evt) {
 		string text = new string((sbyte*)GetStringChars(&(*(NativeString*)((nint)evt + 2 * 4 / 1))));
