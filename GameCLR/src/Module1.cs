@@ -14,7 +14,7 @@ using CrtImplementationDetails;
 
 internal unsafe partial class Module1 {
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool IsDllMainReasonUnset() {
+	internal static bool IsDllMainReasonSet() {
 		return (byte)((__native_dllmain_reason == uint.MaxValue ? false : true) ? 1 : 0) != 0;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -26,7 +26,7 @@ internal unsafe partial class Module1 {
 		return (byte)(__native_dllmain_reason == 0 ? 1 : 0) != 0;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool IsVcclrReasonUnset() {
+	internal static bool IsVcclrReasonSet() {
 		return (byte)((__native_vcclrit_reason == uint.MaxValue ? false : true) ? 1 : 0) != 0;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
