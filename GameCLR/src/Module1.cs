@@ -15,23 +15,23 @@ using CrtImplementationDetails;
 internal unsafe partial class Module1 {
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsDllMainReasonSet() {
-		return (byte)((__native_dllmain_reason == uint.MaxValue ? false : true) ? 1 : 0) != 0;
+		return __native_dllmain_reason != uint.MaxValue;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsDllMainProcessAttach() {
-		return (byte)(__native_dllmain_reason == 1 ? 1 : 0) != 0;
+		return __native_dllmain_reason == 1;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsDllMainProcessDetach() {
-		return (byte)(__native_dllmain_reason == 0 ? 1 : 0) != 0;
+		return __native_dllmain_reason == 0;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsVcclrReasonSet() {
-		return (byte)((__native_vcclrit_reason == uint.MaxValue ? false : true) ? 1 : 0) != 0;
+		return __native_vcclrit_reason != uint.MaxValue;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsOtherDllMainReason() {
-		return (byte)((__native_dllmain_reason == uint.MaxValue || __native_vcclrit_reason != uint.MaxValue || (__native_dllmain_reason != 1 && __native_dllmain_reason != 0)) ? 1 : 0) != 0;
+		return __native_dllmain_reason == uint.MaxValue || __native_vcclrit_reason != uint.MaxValue || (__native_dllmain_reason != 1 && __native_dllmain_reason != 0);
 	}
 	internal static int NoOpCallback(void* cookie) {
 		GC.KeepAlive(int.MaxValue);
@@ -39,7 +39,7 @@ internal unsafe partial class Module1 {
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool ShouldRunStartup() {
-		return (byte)((HasPerProcess() && !initializedPerProcess || HasNative() && !initializedNative && __native_startup_state == 0) ? 1 : 0) != 0;
+		return HasPerProcess() && !initializedPerProcess || HasNative() && !initializedNative && __native_startup_state == Progress.State.Uninitialized;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsFinalized() {
@@ -187,8 +187,7 @@ internal unsafe partial class Module1 {
 		bool flag = true;
 		int result = 0;
 		if (EnsureInitialized() == flag) {
-			IntPtr intPtr = Marshal.AllocHGlobal(32 * sizeof(void*));
-			__onexitbegin_m = (void**)(nint)_encode_pointer(intPtr.ToPointer());
+			__onexitbegin_m = (void**)_encode_pointer(Marshal.AllocHGlobal(32 * sizeof(void*)).ToPointer());
 			__onexitend_m = __onexitbegin_m;
 			__exit_list_size_m = 32u;
 			result = 1;
@@ -199,8 +198,7 @@ internal unsafe partial class Module1 {
 	internal static int _initatexit_app_domain() {
 		bool flag = true;
 		if (EnsureInitialized() == flag) {
-			IntPtr intPtr = Marshal.AllocHGlobal(32 * sizeof(void*));
-			__onexitbegin_app_domain = (void**)(nint)_encode_pointer(intPtr.ToPointer());
+			__onexitbegin_app_domain = (void**)_encode_pointer(Marshal.AllocHGlobal(32 * sizeof(void*)).ToPointer());
 			__onexitend_app_domain = __onexitbegin_app_domain;
 			__exit_list_size_app_domain = 32u;
 		}
@@ -233,13 +231,13 @@ internal unsafe partial class Module1 {
 		return (delegate*<void*>)functionPointer.ToPointer();
 	}
 	internal static sbyte* GetLogicErrorMessage(logic_error* self) {
-		return (sbyte*)GetStringChars(&(*(NativeString*)((nint)self + 12 / 1)));
+		return GetStringChars((NativeString*)((nint)self + 12));
 	}
 	internal static sbyte* GetRuntimeErrorMessage(runtime_error* self) {
-		return (sbyte*)GetStringChars(&(*(NativeString*)((nint)self + 12 / 1)));
+		return GetStringChars((NativeString*)((nint)self + 12));
 	}
 	internal static void DispatchDebugEvent(Game.Types.Event* evt) {
-		string text = new string((sbyte*)GetStringChars(&(*(NativeString*)((nint)evt + 2 * 4 / 1))));
+		string text = new string(GetStringChars((NativeString*)((nint)evt + 8)));
 		List<GameCLR.Engine.DebugCallback>.Enumerator enumerator = GameCLR.Engine.ENGINE._debugCallbacks.GetEnumerator();
 		if (enumerator.MoveNext()) {
 			do {
@@ -260,11 +258,11 @@ internal unsafe partial class Module1 {
 		return game;
 	}
 	internal static uint GetEventType(Game.Types.Event* Event) {
-		return (uint)(*(int*)((nint)Event + 4 * 1));
+		return (uint)*(int*)((nint)Event + 4);
 	}
 	internal static void LogEventType(Game.Types.Event* Event) {
-		uint num = (uint)(*(int*)((nint)Event + 4 * 1));
-		switch (num) {
+		uint eventType = GetEventType(Event);
+		switch (eventType) {
 			case 0u:
 			System.Diagnostics.Debug.WriteLine("Game Started");
 			break;
